@@ -13,6 +13,11 @@ public class BetterJump : MonoBehaviour
         playerInputAction1 = new PlayerInputAction();
     }
 
+    private void OnEnable()
+    {
+        playerInputAction1.Enable();
+    }
+
     // Start is called before the first frame update
     void Start()
     {

@@ -133,6 +133,7 @@ public class PlayerHealth : MonoBehaviour
         playerCtrl.jumpForce = 0f;
         yield return new WaitForSeconds(1.7f);
         anim.SetBool("IsDead", false);
+        GameManager.instance.lives = 9;
         SceneManager.LoadScene("Scene 3");
         isDead = false;
     }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class BabblerScript : MonoBehaviour
 {
-    [SerializeField] private float moveLeft = 2f;
+    [SerializeField] private float moveLeft = -2f;
     [SerializeField] private float moveRight = 2f;
     [SerializeField] private float moveSpeed = 4f;
     [SerializeField] private bool facingRight;
