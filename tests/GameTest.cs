@@ -1,3 +1,4 @@
+using Cinemachine;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -33,6 +34,11 @@ public abstract class GameTest
     protected static T Get<T>(string name)
     {
         return GameObject.Find(name).GetComponent<T>();
+    }
+
+    protected static CinemachineBasicMultiChannelPerlin CameraNoise()
+    {
+        return Get<CinemachineVirtualCamera>("CM vcam").GetCinemachineComponent<CinemachineBasicMultiChannelPerlin>();
     }
 
     protected static string Scene

@@ -143,7 +143,7 @@ public class JobTests : GameTest
         Assert.Equal(new Vector2(-ctrl.KBForce, ctrl.KBJump + Physics2D.gravity.y * Time.fixedDeltaTime), rb.velocity);
         Assert.True(health.isHurt);
         Assert.Equal(.30f, health.spr_.color.a);
-        Assert.Equal(3f, Get<CinemachineVirtualCamera>("CM vcam").GetCinemachineComponent<CinemachineBasicMultiChannelPerlin>().m_AmplitudeGain);
+        Assert.Equal(3f, CameraNoise().m_AmplitudeGain);
         Assert.True(Get<EnemyDamage>("Babbler").enemyDoingDamageSFX.isPlaying);
     }
 
@@ -273,7 +273,7 @@ public class JobTests : GameTest
     [Fact]
     public void EarthquakeShakesTheCameraWithItsSoundAndTheShakeStops()
     {
-        CinemachineBasicMultiChannelPerlin perlin = Get<CinemachineVirtualCamera>("CM vcam").GetCinemachineComponent<CinemachineBasicMultiChannelPerlin>();
+        CinemachineBasicMultiChannelPerlin perlin = CameraNoise();
         Run("touch Earthquake");
         Run("wait 1");
         Assert.Equal(3f, perlin.m_AmplitudeGain);
@@ -338,7 +338,7 @@ public class JobTests : GameTest
         Run("wait 5");
         Assert.True(boss.bossRB.velocity.y > 0.1f);
         Assert.True(boss.faerieKingAnim.GetBool("IsHurt"));
-        Assert.Equal(3f, boss.camShake.GetComponent<CinemachineVirtualCamera>().GetCinemachineComponent<CinemachineBasicMultiChannelPerlin>().m_AmplitudeGain);
+        Assert.Equal(3f, CameraNoise().m_AmplitudeGain);
         ctrl.bossHealth.health = 0;
         Run("wait 1");
         Assert.True(boss.faerieKingAnim.GetBool("KingDead"));

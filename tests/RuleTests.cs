@@ -131,7 +131,7 @@ public class RuleTests : GameTest
     [Fact]
     public void TheEarthquakeFiresAtMostOnceInFiveSeconds()
     {
-        CinemachineBasicMultiChannelPerlin perlin = Get<CinemachineVirtualCamera>("CM vcam").GetCinemachineComponent<CinemachineBasicMultiChannelPerlin>();
+        CinemachineBasicMultiChannelPerlin perlin = CameraNoise();
         Run("touch Earthquake");
         Run("wait 20");
         Run("touch Earthquake");
