@@ -85,6 +85,11 @@ namespace UnityEngine.InputSystem
             get { return enabled && bindings.Any(binding => Input.GetKeyDown(binding.key)); }
         }
 
+        public bool IsPressed()
+        {
+            return enabled && bindings.Any(binding => Input.GetKey(binding.key));
+        }
+
         public void Enable()
         {
             enabled = true;

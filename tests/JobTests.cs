@@ -78,7 +78,7 @@ public class JobTests : GameTest
     [Fact]
     public void SpaceJumpsThenDoubleJumpsAndBetterJumpPullsHarderWhileFalling()
     {
-        Run("Space");
+        Run("Space 3");
         Assert.Equal(ctrl.jumpForce, rb.velocity.y);
         Assert.True(ctrl.playerJumpSFX.isPlaying);
         Run("wait 1");

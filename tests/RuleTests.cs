@@ -1,5 +1,7 @@
+using System;
 using Cinemachine;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class RuleTests : GameTest
@@ -82,12 +84,17 @@ public class RuleTests : GameTest
     [Fact]
     public void EmptyHealthCostsThreeLivesAndAtNoLivesLeftTheDeathReloadsScene3WithNineLives()
     {
-        player.transform.position = new Vector3(3f, 0f);
+        Action<Scene, LoadSceneMode> startPoint = (scene, mode) => GameObject.Find("Player").transform.position = new Vector3(-4f, 0f);
+        SceneManager.sceneLoaded += startPoint;
+        Run("load Level1");
+        SceneManager.sceneLoaded -= startPoint;
+        health = Get<PlayerHealth>("Player");
+        health.transform.position = new Vector3(3f, 0f);
         health.health = 1;
         Run("touch Babbler");
         Assert.Equal(6, GameManager.instance.lives);
         Assert.Equal(3, health.health);
-        Assert.Equal(0f, player.transform.position.x);
+        Assert.Equal(-4f, health.transform.position.x);
         Run("wait 30");
         GameManager.instance.lives = 3;
         health.health = 1;

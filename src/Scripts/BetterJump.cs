@@ -33,7 +33,7 @@ public class BetterJump : MonoBehaviour
         }
         else if (rb2d.velocity.y > 0)
         {
-            if (!playerInputAction1.Player.Jump.triggered)
+            if (!playerInputAction1.Player.Jump.IsPressed())
             {
                 rb2d.velocity += Vector2.up * Physics2D.gravity.y * (lowJumpMultiplier - 1f) * Time.deltaTime;
             }

@@ -33,6 +33,7 @@ public class PlayerHealth : MonoBehaviour
     void Start()
     {
         health = maxHealth;
+        originalPos = transform.position;
     }
 
     // Update is called once per frame
