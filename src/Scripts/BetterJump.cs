@@ -5,17 +5,17 @@ public class BetterJump : MonoBehaviour
     public float FallMultiplier = 2.5f;
     public float lowJumpMultiplier = 2f;
     private Rigidbody2D rb2d;
-    private PlayerInputAction playerInputAction1;
+    private PlayerInputAction playerInputAction;
 
     private void Awake()
     {
         rb2d = GetComponent<Rigidbody2D>();
-        playerInputAction1 = new PlayerInputAction();
+        playerInputAction = new PlayerInputAction();
     }
 
     private void OnEnable()
     {
-        playerInputAction1.Enable();
+        playerInputAction.Enable();
     }
 
     // Start is called before the first frame update
@@ -33,7 +33,7 @@ public class BetterJump : MonoBehaviour
         }
         else if (rb2d.velocity.y > 0)
         {
-            if (!playerInputAction1.Player.Jump.IsPressed())
+            if (!playerInputAction.Player.Jump.IsPressed())
             {
                 rb2d.velocity += Vector2.up * Physics2D.gravity.y * (lowJumpMultiplier - 1f) * Time.deltaTime;
             }

@@ -17,7 +17,7 @@ public class PlayerController : MonoBehaviour
     public bool facingRight;
     [SerializeField]
     private Vector2 moveInput;
-    private PlayerInputAction playerInputAction1;
+    private PlayerInputAction playerInputAction;
 
     public Rigidbody2D rb2d;
     public Transform groundCheck;
@@ -96,7 +96,7 @@ public class PlayerController : MonoBehaviour
 
     private void Awake()
     {
-        playerInputAction1 = new PlayerInputAction();
+        playerInputAction = new PlayerInputAction();
         audiManager = GameObject.FindGameObjectWithTag("AudioManager").GetComponent<AudioManager>();
         audi = GetComponent<AudioSource>();
     }
@@ -115,11 +115,11 @@ public class PlayerController : MonoBehaviour
 
     private void OnEnable()
     {
-        playerInputAction1.Enable();
+        playerInputAction.Enable();
     }
     private void OnDisable()
     {
-        playerInputAction1.Disable();
+        playerInputAction.Disable();
     }
 
     // Update is called once per frame
@@ -151,7 +151,7 @@ public class PlayerController : MonoBehaviour
        
 
         isGrounded = (Physics2D.OverlapCircle(groundCheck.position, 0.4f, Grounded));
-        moveInput = playerInputAction1.Player.Movement.ReadValue<Vector2>();
+        moveInput = playerInputAction.Player.Movement.ReadValue<Vector2>();
 
         if(rb2d.velocity.x > 0.1 && !facingRight && isGrounded == true)
         {
@@ -162,7 +162,7 @@ public class PlayerController : MonoBehaviour
             flipPlayer();
         }
 
-        if(playerInputAction1.Player.Jump.triggered)
+        if(playerInputAction.Player.Jump.triggered)
         {
             anim.SetBool("IsJump", true);
 
@@ -205,18 +205,18 @@ public class PlayerController : MonoBehaviour
             anim.SetBool("IsFall", false);
         }
 
-        if(playerInputAction1.Player.Roll.triggered && facingRight == true && isGrounded == true && canRoll == true)
+        if(playerInputAction.Player.Roll.triggered && facingRight == true && isGrounded == true && canRoll == true)
         {
             playerRollSFX.Play();
             StartCoroutine(Roll());
         }
-        if (playerInputAction1.Player.Roll.triggered && facingRight == false && isGrounded == true && canRoll == true)
+        if (playerInputAction.Player.Roll.triggered && facingRight == false && isGrounded == true && canRoll == true)
         {
             playerRollSFX.Play();
             StartCoroutine(Roll());
         }
 
-        if(playerInputAction1.Player.Attack.triggered && canAttack == false && isClimbing == false)
+        if(playerInputAction.Player.Attack.triggered && canAttack == false && isClimbing == false)
         {
             playerAttackSFX.Play();
             StartCoroutine(AttackOne());

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SpikeHeadScript : MonoBehaviour
 {
-    private Rigidbody2D spikedBabblkerHeadRB;
+    private Rigidbody2D spikedBabblerHeadRB;
 
     public int health;
     public int damage;
@@ -10,7 +10,7 @@ public class SpikeHeadScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        spikedBabblkerHeadRB = GetComponent<Rigidbody2D>();
+        spikedBabblerHeadRB = GetComponent<Rigidbody2D>();
     }
 
     // Update is called once per frame
