@@ -23,7 +23,7 @@ public class HitTopOfMongrel : MonoBehaviour
         if (collision.gameObject.tag == "WeakSpotMongrel")
         {
             enemyHealthMongrel.health--;
-            UnityEngine.Debug.Log("-- on mongrel Health");
+            Debug.Log("-- on mongrel Health");
             rb2d.velocity = new Vector2(rb2d.velocity.x, bounce);
         }
     }

@@ -9,7 +9,7 @@ public class EnemyTopCheck : MonoBehaviour
     {
         if (collision.GetComponent<EnemyHealth>())
         {
-            playerRb.velocity = new Vector2(playerRb.velocity.x, 0);;
+            playerRb.velocity = new Vector2(playerRb.velocity.x, 0);
             playerRb.AddForce(Vector2.up * 300);
         }
     }
