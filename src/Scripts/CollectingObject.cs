@@ -50,7 +50,7 @@ public class CollectingObject : MonoBehaviour
         {
             Destroy(collision.gameObject);
             Debug.Log("Fountain found");
-            playerHealth.health = 3;
+            playerHealth.health = playerHealth.maxHealth;
             fountainAnim.SetBool("isEmpty", true);
             fountainHealingSFX.Play();
             StartCoroutine(StopFountainSound());
@@ -60,7 +60,7 @@ public class CollectingObject : MonoBehaviour
         {
             Destroy(collision.gameObject);
             Debug.Log("Fountain found");
-            playerHealth.health = 3;
+            playerHealth.health = playerHealth.maxHealth;
             fountainAnim1.SetBool("isEmpty", true);
             fountainHealingSFX.Play();
             StartCoroutine(StopFountainSound());
@@ -70,7 +70,7 @@ public class CollectingObject : MonoBehaviour
         {
             Destroy(collision.gameObject);
             Debug.Log("Fountain found");
-            playerHealth.health = 3;
+            playerHealth.health = playerHealth.maxHealth;
             fountainAnim2.SetBool("isEmpty", true);
             fountainHealingSFX.Play();
             StartCoroutine(StopFountainSound());

@@ -339,7 +339,7 @@ public class PlayerController : MonoBehaviour
         {
             transform.position = respawning;
             GameManager.instance.lives--;
-            playerHealth.health = 3;
+            playerHealth.health = playerHealth.maxHealth;
             Debug.Log("life lost");
             if (GameManager.instance.lives <= 0)
             {
@@ -352,7 +352,7 @@ public class PlayerController : MonoBehaviour
         {
             transform.position = respawning;
             GameManager.instance.lives--;
-            playerHealth.health = 3;
+            playerHealth.health = playerHealth.maxHealth;
             Debug.Log("life lost second ");
             if (GameManager.instance.lives <= 0)
             {
@@ -367,7 +367,7 @@ public class PlayerController : MonoBehaviour
             GameManager.instance.lives--;
             GameManager.instance.lives--;
             GameManager.instance.lives--;
-            playerHealth.health = 3;
+            playerHealth.health = playerHealth.maxHealth;
             Debug.Log("life lost third");
             if (GameManager.instance.lives <= 0)
             {

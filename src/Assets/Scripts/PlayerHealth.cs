@@ -102,7 +102,7 @@ public class PlayerHealth : MonoBehaviour
                 GameManager.instance.lives--;
                 GameManager.instance.lives--;
                 transform.position = originalPos;
-                health = 3;
+                health = maxHealth;
                 if (GameManager.instance.lives <= 0 && isDead == false)
                 {
                     playerDeathSFX.Play();
